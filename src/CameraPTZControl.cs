@@ -75,36 +75,24 @@ namespace PelcoDsAdapter
       Send();
     }
 
-    public void FocusFar() => Focus(FocusDirection.Far);
-    public void FocusFarStop() => Focus(FocusDirection.None);
-    public void FocusNear() => Focus(FocusDirection.Near);
-    public void FocusNearStop() => Focus(FocusDirection.None);
+    public void FocusFar() => Send(() => FocusDirection = FocusDirection.Far);
+    public void FocusFarStop() => Send(() => FocusDirection = FocusDirection.None);
+    public void FocusNear() => Send(() => FocusDirection = FocusDirection.Near);
+    public void FocusNearStop() => Send(() => FocusDirection = FocusDirection.None);
 
-    private void Focus(FocusDirection direction)
+    public void IrisClose() => Send(() => IrisDirection = IrisDirection.Close);
+    public void IrisCloseStop() => Send(() => IrisDirection = IrisDirection.None);
+    public void IrisOpen() => Send(() => IrisDirection = IrisDirection.Open);
+    public void IrisOpenStop() => Send(() => IrisDirection = IrisDirection.None);
+
+    public void ZoomIn() => Send(() => ZoomDirection = ZoomDirection.In);
+    public void ZoomInStop() => Send(() => ZoomDirection = ZoomDirection.None);
+    public void ZoomOut() => Send(() => ZoomDirection = ZoomDirection.Out);
+    public void ZoomOutStop() => Send(() => ZoomDirection = ZoomDirection.None);
+
+    private void Send(Action change)
     {
-      FocusDirection = direction;
-      Send();
-    }
-
-    public void IrisClose() => Iris(IrisDirection.Close);
-    public void IrisCloseStop() => Iris(IrisDirection.None);
-    public void IrisOpen() => Iris(IrisDirection.Open);
-    public void IrisOpenStop() => Iris(IrisDirection.None);
-
-    private void Iris(IrisDirection direction)
-    {
-      IrisDirection = direction;
-      Send();
-    }
-
-    public void ZoomIn() => Zoom(ZoomDirection.In);
-    public void ZoomInStop() => Zoom(ZoomDirection.None);
-    public void ZoomOut() => Zoom(ZoomDirection.Out);
-    public void ZoomOutStop() => Zoom(ZoomDirection.None);
-
-    private void Zoom(ZoomDirection direction)
-    {
-      ZoomDirection = direction;
+      change();
       Send();
     }
 
